@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty Start and Update, so this component has no effect.
+/// </summary>
+public class EmptyBehaviour03 : MonoBehaviour 
+{	
+	void Start () 
+	{
+	
+	}
+	
+	void Update () 
+	{
+	
+	}
+}

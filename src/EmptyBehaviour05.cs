@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// Both methods are empty; the component adds no behaviour when attached.
+/// </summary>
+public class EmptyBehaviour05 : MonoBehaviour 
+{	
+	void Start () 
+	{
+	
+	}
+	
+	void Update () 
+	{
+	
+	}
+}

@@ -1,0 +1,82 @@
+using System.Collections;
+
+public class RequestUpdateRewardModel : ActionBase
+{
+    /// <summary>
+    /// Command 20 and action 9 select the award table request on the server.
+    /// </summary>
+    public RequestUpdateRewardModel() : base()
+    {
+        command = 20;
+        action = 9;
+    }
+}
+
+public class UpdateAwardModel : ModelBase
+{
+    public UpdateAwardModel() : base() { }
+
+    public ItemsInforMyNhanModel[] itemsInfo { get; set; }
+}
+
+public class AwadsMyNhanModel
+{
+    /// <summary>
+    /// Số nhân
+    /// </summary>
+    public byte number { get; set; }
+
+    /// <summary>
+    /// Its meaning depends on awardType: a bet multiplier for money, a percent for jar, and a count
+    /// for free_turn and lucky_coffer.
+    /// </summary>
+    public int ratio { get; set; }
+
+    /// <summary>
+    /// Loại trả thưởng = ["none","free_turn","jar","lucky_coffer","money"]
+    /// </summary>
+    public string awardType { get; set; }
+
+    /// <summary>
+    /// Đôốt số 
+    /// </summary>
+    public byte pot { get; set; }
+
+    /// <summary>
+    /// vị trí của giỏ
+    /// </summary>
+    public byte id { get; set; }
+}
+
+/// <summary>
+/// A spin result, and also one entry of the award table in UpdateAwardModel.
+/// </summary>
+public class ItemsInforMyNhanModel
+{
+    public AwadsMyNhanModel[] awards { get; set; }
+
+    public byte id { get; set; }
+
+    public PlayerHandBaCayModel player { get; set; }
+
+    /// <summary>
+    /// Result display time in milliseconds before the next round can start.
+    /// </summary>
+    public long time { get; set; }
+
+    public int freeTurnSize { get; set; }
+}
+
+public class OpentCofferMyNhanModel
+{
+    public SummaryMyNhanModel summary { get; set; }
+
+    public AwadsMyNhanModel[] results { get; set; }
+}
+
+public class SummaryMyNhanModel
+{
+    public ArrayList lotteryCodes { get; set; }
+
+    public long moneyExchange { get; set; }
+}
