@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Utility;
+using MVC.entrance.gate;
 using UnityEngine.UI;
 
 /// <summary>
@@ -68,7 +68,7 @@ public class GamePlayMyNhanView : MonoBehaviour
     protected virtual void Awake()
     {
 
-        Utility.Utility.ChangeFrontInObject(gameObject);
+        Utility.ChangeFrontInObject(gameObject);
 
         MVC.entrance.gate.Gate.instance.registerMediator(new GamePlayMyNhanMediator(this, 4));
         ManagerSingleton<EventDispatcher>.Instance.EventDialogConfirm += OnDialogConfirm;

@@ -1,0 +1,8 @@
+namespace MVC.interfaces
+{
+	public interface INotification
+	{
+		uint notifyId { get; }
+		object body { get; }
+	}
+}
