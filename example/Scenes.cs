@@ -14,7 +14,7 @@ public static partial class Scenes
 {
 	/// <summary>
 	/// Starts a fresh engine and server, registers the scenes and makes the persistent objects. The
-	/// player and the currency names stand for what the login (not here) would set.
+	/// player, the code string and the fan page stand for what the login (not here) would set.
 	/// </summary>
 	public static void Boot()
 	{
@@ -22,12 +22,14 @@ public static partial class Scenes
 		GameServer.Reset();
 		NetworkEngine.roomHandler = null;
 		ServerWeb.host = new Uri(WebFolder()).AbsoluteUri + "/";
+		Engine.RegisterScene("Hall", BuildHall);
 		Engine.Build(() =>
 		{
 			GameManager gameManager = new GameObject("GameManager").AddComponent<GameManager>();
 			gameManager.font = new Font { name = "game-font" };
 			gameManager.userInfo = new UserInfoModel { username = "player1", fullName = "", money = 1000000, xu = 5000 };
 			gameManager.fromLogin = true;
+			gameManager.lstEF = "cdnc21cn18html130614nt01160704ctqtbbttcmphix031508wdsk1905hi02he231209dtmb";
 			gameManager.contact.fb_page = "https://facebook.com/game.fanpage";
 			BuildUIManager();
 			BuildAudioManager();
@@ -91,7 +93,7 @@ public static partial class Scenes
 	/// <summary>
 	/// The builders of the window prefabs UIManager opens by name, each under the given holder.
 	/// </summary>
-	static readonly Action<Transform>[] windows = { };
+	static readonly Action<Transform>[] windows = { HallWindows };
 
 	public static GameObject Child(Transform parent, string name, bool active = true)
 	{

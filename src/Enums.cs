@@ -72,13 +72,18 @@ public enum EGame
 	MyNhan = 8
 }
 
+/// <summary>
+/// The table games of the hall; those missing from EGame show only as web or solo games.
+/// </summary>
 public enum ENormalGame
 {
 	TLMN = 1,
 	Phom = 2,
 	XiTo = 3,
 	Poker = 4,
-	BaCay = 5
+	BaCay = 5,
+	Lieng = 6,
+	Sam = 14
 }
 
 public enum ESlotGame

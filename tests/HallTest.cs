@@ -1,0 +1,108 @@
+using System.Collections.Generic;
+using System.Linq;
+using Sfs2X;
+using Sfs2X.Requests;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class HallTest : EngineTest
+{
+	const string Rooms = "server extension {'command':1,'rooms':[{'gameId':1,'name':'Tiến Lên','scene':'TLMN'},{'gameId':8,'name':'Mỹ Nhân','scene':'MyNhan'},"
+		+ "{'gameId':6,'name':'Liêng','webview_url':'https://lieng.example'}]}";
+
+	static GameManager Game { get { return Singleton<GameManager>.Instance; } }
+
+	static string Sent(int i)
+	{
+		ExtensionRequest request = (ExtensionRequest)GameServer.Requests[i];
+		return request.ExtCmd + " " + request.Params.GetDump();
+	}
+
+	static bool Shown(string name)
+	{
+		return GameObject.Find(name) != null;
+	}
+
+	static HallItem Tile(int gameId)
+	{
+		return Object.FindObjectOfType<HallView>().GetComponentsInChildren<HallItem>(true).First(t => t.roomInfo.gameId == gameId);
+	}
+
+	[Fact]
+	public void OpenTheHallWithTheDefaultCodeString()
+	{
+		Game.lstEF = "";
+		Load(ESceneName.Hall);
+		Do(Rooms, "server extension {'command':18,'games':[{'gameId':9},{'gameId':7}]}", "wait 0.5");
+
+		Assert.Equal("CommandRequest {command: 18, action: 0, gameId: 0}", Sent(0));
+		Assert.Equal("CommandRequest {command: 1, action: 0, gameId: 0}", Sent(1));
+		Assert.Equal("CreatNuoiGaRoomRequest {command: 0, action: 0, gameId: 9}", Sent(2));
+		Assert.Equal("CommandRequest {command: 2, action: 0, gameId: 7}", Sent(3));
+		Assert.Equal(4, GameServer.Requests.Count);
+		Assert.Equal(new[] { "Tiến Lên", "Liêng" }, GameObject.Find("gridParent").GetComponentsInChildren<HallItem>().Select(t => t.txtName.text));
+		Assert.Equal("12,500,000", GameObject.Find("slotItem(Clone)/txtJar1000").GetComponent<Text>().text);
+		Assert.True(Shown("buttonSlotGame") && Shown("BtnChonGame/Button") && Shown("ui_event"));
+		Assert.True(Shown("btnRecharge") && Shown("btnMail") && Shown("btnDaiLy"));
+		Assert.False(Shown("btnExchange") || Shown("btnBonus") || Shown("btnFanpage"));
+		Assert.False(Game.adps || Game.at || Game.ammg || Game.ahe);
+		Assert.True(Game.adt && Game.ads && Game.isShowW);
+		Assert.Equal("1,000,000", GameObject.Find("userInfo/txtMoney").GetComponent<Text>().text);
+
+		Game.lstEF = "0101dtcm";
+		HallView hall = Object.FindObjectOfType<HallView>();
+		hall.StartCoroutine(hall.KhoiTaoLaiEF());
+		Do("wait 0.1");
+		Assert.Single(Engine.Dump().Split('\n'), line => line == "BtnChonGame");
+		Assert.False(Shown("BtnChonGame/Button") || Shown("btnRecharge"));
+		Assert.True(Shown("btnExchange") && Shown("btnSelectServer"));
+		Assert.Equal(new[] { 1 }, Game.lstOpenGameID);
+		Assert.Equal(new[] { "Tiến Lên" }, GameObject.Find("gridParent").GetComponentsInChildren<HallItem>().Select(t => t.txtName.text));
+	}
+
+	[Fact]
+	public void UseTheHall()
+	{
+		Load(ESceneName.Hall);
+		Do(Rooms, "click btnRank", "click btnFanpage", "click btnQuit");
+		Assert.True(Shown("ui_top"));
+		Assert.Equal("Bạn có muốn thoát khỏi game?", UIManager.Instance.txtConfirm.text);
+		Do("click btnOk", "key Escape");
+		Assert.True(Shown("ConfirmBox"));
+		Do("click btnCancel", "click btnShowHideMenu", "wait 1");
+		Assert.Equal(-181, GameObject.Find("btnShowHideMenu").transform.localPosition.y);
+		Game.userInfo.money = 2000;
+		MVC.entrance.gate.Gate.instance.sendNotification(notify.UPDATE_MONEY_PLAYER);
+		Assert.Equal("2,000", GameObject.Find("userInfo/txtMoney").GetComponent<Text>().text);
+		Engine.Click(Tile(6).gameObject);
+		Assert.Contains("[open url] https://facebook.com/game.fanpage\n", console.ToString());
+		Assert.Contains("[open url] https://lieng.example\n", console.ToString());
+		Assert.Single(console.ToString().Split('\n'), line => line == "[quit]");
+
+		Engine.Click(Tile(8).gameObject);
+		Assert.Equal("LobbySlot", Engine.sceneName);
+		Assert.Equal(8, Game.hallScenceSelect.gameId);
+		Assert.Equal(ESceneName.LobbySlot, Game.ESCENE_LOBBY);
+		Load(ESceneName.Hall);
+		Engine.Click(Tile(1).gameObject);
+		Assert.Equal("Lobby", Engine.sceneName);
+		Assert.Equal("TLMN", Game.hallScenceSelect.scene);
+	}
+
+	[Fact]
+	public void CodeStringPairsOpenGamesAndFeatures()
+	{
+		Game.lstEF = "0001010506" + "14nt" + "zz";
+		Load(ESceneName.Hall);
+		Do("server extension {'command':1,'rooms':[{'gameId':5,'name':'Ba Cây'},{'gameId':6,'name':'Liêng','webview_url':'https://lieng.example'},"
+			+ "{'gameId':14,'name':'Sâm','isSolo':true},{'gameId':3,'name':'Xì Tố'},{'gameId':1,'name':'Tiến Lên'}]}", "wait 0.5");
+
+		Assert.Equal(new[] { 1, 5, 6, 14 }, Game.lstOpenGameID);
+		Assert.Equal(new[] { "Liêng", "Sâm", "Tiến Lên" }, GameObject.Find("gridParent").GetComponentsInChildren<HallItem>().Select(t => t.txtName.text));
+		Assert.True(Shown("btnRecharge") && Shown("BtnChonGame"));
+		Assert.False(Shown("btnMail") || Shown("BtnChonGame/Button") || Shown("ui_event") || Shown("buttonSlotGame"));
+		Assert.False(Game.adps);
+		Assert.True(Game.adt && Game.ammg && Game.ahe);
+	}
+}
