@@ -23,6 +23,8 @@ public static partial class Scenes
 		NetworkEngine.roomHandler = null;
 		ServerWeb.host = new Uri(WebFolder()).AbsoluteUri + "/";
 		Engine.RegisterScene("Hall", BuildHall);
+		Engine.RegisterScene("Lobby", BuildLobby);
+		Engine.RegisterScene("LobbySlot", BuildLobbySlot);
 		Engine.Build(() =>
 		{
 			GameManager gameManager = new GameObject("GameManager").AddComponent<GameManager>();

@@ -1,7 +1,5 @@
-using System.Collections.Generic;
 using System.Linq;
 using Sfs2X;
-using Sfs2X.Requests;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -15,8 +13,7 @@ public class HallTest : EngineTest
 
 	static string Sent(int i)
 	{
-		ExtensionRequest request = (ExtensionRequest)GameServer.Requests[i];
-		return request.ExtCmd + " " + request.Params.GetDump();
+		return GameServer.Requests[i].ToString();
 	}
 
 	static bool Shown(string name)

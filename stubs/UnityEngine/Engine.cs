@@ -121,7 +121,7 @@ namespace UnityEngine
 			sb.Append(' ', depth * 2).Append(t.name);
 			foreach (Component c in t.gameObject.components)
 			{
-				if (c is Text text) sb.Append(" \"").Append(text.text).Append('"');
+				if (c is Text text) sb.Append(" \"").Append(text.text.Replace("\n", "\\n")).Append('"');
 				else if (c is InputField input) sb.Append(" [input \"").Append(input.text).Append("\"]");
 				else if (c is Image image && image.sprite) sb.Append(" [").Append(image.sprite.name).Append(image.enabled ? "]" : " off]");
 				else if (c is Button button) sb.Append(button.interactable && button.enabled ? " [button]" : " [button off]");
