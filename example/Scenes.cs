@@ -25,6 +25,7 @@ public static partial class Scenes
 		Engine.RegisterScene("Hall", BuildHall);
 		Engine.RegisterScene("Lobby", BuildLobby);
 		Engine.RegisterScene("LobbySlot", BuildLobbySlot);
+		Engine.RegisterScene("MyNhan", BuildSlot);
 		Engine.Build(() =>
 		{
 			GameManager gameManager = new GameObject("GameManager").AddComponent<GameManager>();
@@ -95,7 +96,7 @@ public static partial class Scenes
 	/// <summary>
 	/// The builders of the window prefabs UIManager opens by name, each under the given holder.
 	/// </summary>
-	static readonly Action<Transform>[] windows = { HallWindows };
+	static readonly Action<Transform>[] windows = { HallWindows, SlotWindows };
 
 	public static GameObject Child(Transform parent, string name, bool active = true)
 	{

@@ -568,7 +568,7 @@ public class GamePlayMyNhanView : MonoBehaviour
             for (int i = 15; i < 30; i++)
             {
                 int randomValue = UnityEngine.Random.Range(0, numItemsType);
-                lst_items[i].sprite = currentSprt[randomValue * 2];
+                lst_items[i].sprite = currentSprt[randomValue];
             }
         }
     }
