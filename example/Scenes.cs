@@ -96,7 +96,7 @@ public static partial class Scenes
 	/// <summary>
 	/// The builders of the window prefabs UIManager opens by name, each under the given holder.
 	/// </summary>
-	static readonly Action<Transform>[] windows = { HallWindows, SlotWindows };
+	static readonly Action<Transform>[] windows = { HallWindows, SlotWindows, InviteWindow, ExchangeWindow, DapHopWindow };
 
 	public static GameObject Child(Transform parent, string name, bool active = true)
 	{
