@@ -26,6 +26,7 @@ public static partial class Scenes
 		Engine.RegisterScene("Lobby", BuildLobby);
 		Engine.RegisterScene("LobbySlot", BuildLobbySlot);
 		Engine.RegisterScene("MyNhan", BuildSlot);
+		Engine.RegisterScene("Test", BuildCardTest);
 		Engine.Build(() =>
 		{
 			GameManager gameManager = new GameObject("GameManager").AddComponent<GameManager>();

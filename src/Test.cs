@@ -24,6 +24,7 @@ public class Test : MonoBehaviour {
 	}
 	public void TesSlost(int serverPort = 3, int number = 4) {
 		for(int i =0;i< number;i++) {
+			StartCoroutine (DrawCard (i));
 		}
 	}
 

@@ -124,6 +124,7 @@ namespace UnityEngine
 				if (c is Text text) sb.Append(" \"").Append(text.text.Replace("\n", "\\n")).Append('"');
 				else if (c is InputField input) sb.Append(" [input \"").Append(input.text).Append("\"]");
 				else if (c is Image image && image.sprite) sb.Append(" [").Append(image.sprite.name).Append(image.enabled ? "]" : " off]");
+				else if (c is SpriteRenderer renderer && renderer.sprite) sb.Append(" [").Append(renderer.sprite.name).Append(']');
 				else if (c is Button button) sb.Append(button.interactable && button.enabled ? " [button]" : " [button off]");
 				else if (c is Toggle toggle) sb.Append(toggle.isOn ? " [x]" : " [ ]");
 			}
