@@ -75,7 +75,7 @@ public static class Program
 	}
 
 	/// <summary>
-	/// extension {params}, join {"id", "name", "groupId"}, joinerror {"message"}, chat {"sender", "message"}.
+	/// extension {params}, join {"name", "groupId"}, joinerror {"message"}, chat {"sender", "message"}.
 	/// </summary>
 	static void Server(string type, SFSObject data)
 	{
@@ -85,7 +85,7 @@ public static class Program
 				GameServer.Extension(data);
 				break;
 			case "join":
-				GameServer.Join(new SFSRoom(data.GetInt("id"), data.GetUtfString("name"), data.GetUtfString("groupId")));
+				GameServer.Join(new SFSRoom(data.GetUtfString("name"), data.GetUtfString("groupId")));
 				break;
 			case "joinerror":
 				GameServer.JoinError(data.GetUtfString("message"));

@@ -5,8 +5,8 @@ using UnityEngine;
 
 public class iTween : MonoBehaviour
 {
-	public enum EaseType { linear, easeOutQuint, easeOutBack, easeInBack, easeInOutBack, easeInOutQuad }
-	public enum LoopType { none, loop }
+	public enum EaseType { easeOutQuint, easeOutBack, easeInBack }
+	public enum LoopType { loop }
 
 	enum Kind { Move, Scale, Rotate, Shake }
 

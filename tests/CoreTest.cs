@@ -105,7 +105,7 @@ public class CoreTest : EngineTest
 	{
 		Handler handler = new Handler();
 		NetworkEngine.roomHandler = handler;
-		SFSRoom room = new SFSRoom(7, "Slot 100", "8");
+		SFSRoom room = new SFSRoom("Slot 100", "8");
 		GameServer.Join(room);
 		GameServer.Extension(SFSObject.NewFromJsonData("{\"command\":1}"));
 		Engine.RunFrame();

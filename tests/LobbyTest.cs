@@ -94,7 +94,7 @@ public class LobbyTest : EngineTest
 		Assert.Equal("CreateRoomRequest {command: 0, action: 0, gameId: 1, name: \"Bàn mới\", pass: \"\", betting: 5000, maxPlayers: 4, kieuChoi: 1}", Last());
 		Do("server joinerror {'message':'Bàn đã đầy'}");
 		Assert.Equal("Bàn đã đầy", UIManager.Instance.txtMessage.text);
-		Do("server join {'id':5,'name':'Bàn 5','groupId':'1'}");
+		Do("server join {'name':'Bàn 5','groupId':'1'}");
 		Assert.Equal("TLMN", Engine.sceneName);
 
 		OpenLobby();
@@ -167,7 +167,7 @@ public class LobbyTest : EngineTest
 		Assert.Equal("Hall", Engine.sceneName);
 
 		Load(ESceneName.LobbySlot);
-		Do("server join {'id':3,'name':'Mỹ Nhân 1000','groupId':'8'}");
+		Do("server join {'name':'Mỹ Nhân 1000','groupId':'8'}");
 		Assert.Equal("MyNhan", Engine.sceneName);
 	}
 }

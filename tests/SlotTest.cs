@@ -21,7 +21,7 @@ public class SlotTest : EngineTest
 	{
 		Game.hallScenceSelect = new HallRoomModel { gameId = 8, scene = "MyNhan" };
 		Game.ESCENE_LOBBY = ESceneName.LobbySlot;
-		Game.room = new SFSRoom(3, "Mỹ Nhân", "8");
+		Game.room = new SFSRoom("Mỹ Nhân", "8");
 		GamePlayBase<GamePlayMyNhanManager>._instance = null;
 		Load(ESceneName.MyNhan);
 		Do("server extension {'command':3,'currency':'IP','betting':" + betting + "}", "wait 1");
@@ -214,7 +214,7 @@ public class SlotTest : EngineTest
 		Do("server extension {'command':6,'msg':'Bạn bị mời ra','userName':'player1'}");
 		Assert.Equal("Bạn bị mời ra", UIManager.Instance.txtMessage.text);
 		Assert.Equal(2, GameServer.Requests.Count(r => r.ToString() == "LeaveRoomRequest Mỹ Nhân"));
-		Do("server join {'id':1,'name':'Sảnh','groupId':'1'}");
+		Do("server join {'name':'Sảnh','groupId':'1'}");
 		Assert.Equal("LobbySlot", Engine.sceneName);
 		Assert.Null(GamePlayBase<GamePlayMyNhanManager>._instance);
 	}

@@ -31,7 +31,6 @@ namespace Sfs2X.Entities
 {
 	public interface Room
 	{
-		int Id { get; }
 		string Name { get; }
 		string GroupId { get; }
 	}
@@ -43,8 +42,7 @@ namespace Sfs2X.Entities
 
 	public class SFSRoom : Room
 	{
-		public SFSRoom(int id, string name, string groupId) { Id = id; Name = name; GroupId = groupId; }
-		public int Id { get; }
+		public SFSRoom(string name, string groupId) { Name = name; GroupId = groupId; }
 		public string Name { get; }
 		public string GroupId { get; }
 	}

@@ -59,7 +59,6 @@ namespace Sfs2X.Entities.Data
 		public long GetLong(string key) { return Convert.ToInt64(Get(key)); }
 		public bool GetBool(string key) { return Convert.ToBoolean(Get(key)); }
 		public string GetUtfString(string key) { return (string)Get(key); }
-		public SFSObject GetSFSObject(string key) { return (SFSObject)Get(key); }
 		public SFSArray GetSFSArray(string key) { return (SFSArray)Get(key); }
 		public ByteArray GetByteArray(string key)
 		{
@@ -75,8 +74,6 @@ namespace Sfs2X.Entities.Data
 		public void PutUtfString(string key, string value) { values[key] = value; }
 		public void PutByteArray(string key, ByteArray value) { values[key] = value; }
 		public void PutUtfStringArray(string key, string[] value) { values[key] = value; }
-		public void PutSFSObject(string key, SFSObject value) { values[key] = value; }
-		public void PutSFSArray(string key, SFSArray value) { values[key] = value; }
 
 		/// <summary>The object as one line of JSON-like text.</summary>
 		public string GetDump()
@@ -120,9 +117,7 @@ namespace Sfs2X.Entities.Data
 
 	public class SFSArray : List<object>
 	{
-		public static SFSArray NewInstance() { return new SFSArray(); }
 		public int Size() { return Count; }
-		public object GetElementAt(int index) { return this[index]; }
 		public SFSObject GetSFSObject(int index) { return (SFSObject)this[index]; }
 	}
 }

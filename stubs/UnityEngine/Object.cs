@@ -180,7 +180,6 @@ namespace UnityEngine
 
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
-		public int GetSiblingIndex() { return Siblings.IndexOf(this); }
 		public void SetSiblingIndex(int index)
 		{
 			List<Transform> list = Siblings;

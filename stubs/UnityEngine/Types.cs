@@ -57,13 +57,11 @@ namespace UnityEngine
 		public AudioClip clip { get; set; }
 		public bool loop { get; set; }
 		public bool mute { get; set; }
-		public bool isPlaying { get; private set; }
 		public void Play()
 		{
-			isPlaying = true;
 			if (!mute) System.Console.WriteLine("[sound] " + (clip ? clip.name : "none") + (loop ? " (loop)" : ""));
 		}
-		public void Stop() { isPlaying = false; }
+		public void Stop() { }
 	}
 
 	public class WaitForSeconds
@@ -72,7 +70,7 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	public enum KeyCode { None, Escape, Return, Space }
+	public enum KeyCode { None, Escape }
 
 	public static class Input
 	{
@@ -89,8 +87,7 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		static System.Random random = new System.Random();
-		public static void InitState(int seed) { random = new System.Random(seed); }
+		static readonly System.Random random = new System.Random();
 		public static int Range(int min, int max) { return max <= min ? min : random.Next(min, max); }
 		public static float Range(float min, float max) { return min + (float)random.NextDouble() * (max - min); }
 	}
@@ -119,8 +116,7 @@ namespace UnityEngine
 
 	public class WWWForm
 	{
-		internal readonly Dictionary<string, string> fields = new Dictionary<string, string>();
-		public void AddField(string fieldName, string value) { fields[fieldName] = value; }
+		public void AddField(string fieldName, string value) { }
 	}
 
 	/// <summary>Web request stand-in: reads file: URLs (the web stand-in is a folder); any other URL fails.</summary>
