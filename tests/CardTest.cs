@@ -16,7 +16,7 @@ public class CardTest : EngineTest
 	/// </summary>
 	public CardTest()
 	{
-		Singleton<GameManager>.Instance.room = new SFSRoom("Bàn 1", "13");
+		Game.room = new SFSRoom("Bàn 1", "13");
 		Engine.Build(() =>
 		{
 			Transform root = new GameObject("Table").transform;

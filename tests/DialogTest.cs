@@ -10,11 +10,6 @@ using Xunit;
 
 public class DialogTest : EngineTest
 {
-	static string Text(string name)
-	{
-		return GameObject.Find(name).GetComponent<Text>().text;
-	}
-
 	[Fact]
 	public void InviteSendsTheSelectedPlayers()
 	{
@@ -51,9 +46,9 @@ public class DialogTest : EngineTest
 		Do("click btnExchange", "wait 0.1");
 		Assert.Equal(("1 : 10", "1,000,000", "5,000"), (Text("txtRate"), Text("ui_exchange/txtMoney"), Text("ui_exchange/txtXu")));
 		Do("type inputAmount abc", "click ui_exchange/btnExchange", "type inputAmount", "click ui_exchange/btnExchange", "wait 0.1");
-		Assert.Equal(1000000, Singleton<GameManager>.Instance.userInfo.money);
+		Assert.Equal(1000000, Game.userInfo.money);
 		Do("type inputAmount 10000", "click ui_exchange/btnExchange", "wait 0.1");
-		Assert.Equal((900000, 6000), (Singleton<GameManager>.Instance.userInfo.money, Singleton<GameManager>.Instance.userInfo.xu));
+		Assert.Equal((900000, 6000), (Game.userInfo.money, Game.userInfo.xu));
 		Assert.Equal(("900,000", "6,000"), (Text("ui_exchange/txtMoney"), Text("ui_exchange/txtXu")));
 		Assert.Equal("900,000", Text("userInfo/txtMoney"));
 
@@ -63,7 +58,7 @@ public class DialogTest : EngineTest
 		ServerWeb.host = new System.Uri(web).AbsoluteUri + "/";
 		Do("click ui_exchange/btnExchange", "wait 0.1");
 		Assert.Equal("Không đủ IP", UIManager.Instance.txtMessage.text);
-		Assert.Equal(900000, Singleton<GameManager>.Instance.userInfo.money);
+		Assert.Equal(900000, Game.userInfo.money);
 	}
 
 	[Fact]
@@ -100,7 +95,7 @@ public class DialogTest : EngineTest
 		Engine.Build(() => game = new GameObject("NuoiGa").AddComponent<GamePlayNuoiGaView>());
 		game.countCoffer = 3;
 		game.timeCoffer = 4000;
-		Singleton<GameManager>.Instance.isRegisOut = true;
+		Game.isRegisOut = true;
 		Probe probe = new Probe();
 		Gate.instance.registerMediator(probe);
 		UIManager.Instance.openWindow("ui_dap_hop");
@@ -115,13 +110,13 @@ public class DialogTest : EngineTest
 		Do("wait 0.2");
 		Assert.Equal(new uint[] { 122, 265 }, probe.got);
 		Assert.Null(GameObject.Find("ui_dap_hop"));
-		Assert.False(Singleton<GameManager>.Instance.isRegisOut);
+		Assert.False(Game.isRegisOut);
 	}
 
 	[Fact]
 	public void CurrencyLabelsTakeTheConfiguredNames()
 	{
-		SttModel names = Singleton<GameManager>.Instance.stt;
+		SttModel names = Game.stt;
 		names.currentNameIP = "Pi";
 		names.currentNameXu = "Vàng";
 		names.currentLongNameIP = "Pi xanh";

@@ -1,5 +1,9 @@
 using System;
 using System.IO;
+using System.Linq;
+using Sfs2X;
+using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -32,6 +36,26 @@ public abstract class EngineTest
 	protected static void Load(ESceneName scene)
 	{
 		Singleton<GameManager>.Instance.LoadLevel(scene);
-		UnityEngine.Engine.RunFrame();
+		Engine.RunFrame();
+	}
+
+	protected static GameManager Game { get { return Singleton<GameManager>.Instance; } }
+
+	protected static string Text(string name)
+	{
+		return GameObject.Find(name).GetComponent<Text>().text;
+	}
+
+	protected static bool Shown(string name)
+	{
+		return GameObject.Find(name) != null;
+	}
+
+	/// <summary>
+	/// The last request the client sent.
+	/// </summary>
+	protected static string Last()
+	{
+		return GameServer.Requests.Last().ToString();
 	}
 }

@@ -9,16 +9,9 @@ public class HallTest : EngineTest
 	const string Rooms = "server extension {'command':1,'rooms':[{'gameId':1,'name':'Tiến Lên','scene':'TLMN'},{'gameId':8,'name':'Mỹ Nhân','scene':'MyNhan'},"
 		+ "{'gameId':6,'name':'Liêng','webview_url':'https://lieng.example'}]}";
 
-	static GameManager Game { get { return Singleton<GameManager>.Instance; } }
-
 	static string Sent(int i)
 	{
 		return GameServer.Requests[i].ToString();
-	}
-
-	static bool Shown(string name)
-	{
-		return GameObject.Find(name) != null;
 	}
 
 	static HallItem Tile(int gameId)

@@ -11,21 +11,9 @@ using Xunit;
 
 public class LobbyTest : EngineTest
 {
-	static GameManager Game { get { return Singleton<GameManager>.Instance; } }
-
-	static string Last()
-	{
-		return GameServer.Requests.Last().ToString();
-	}
-
 	static bool Sent(string request)
 	{
 		return GameServer.Requests.Any(r => r.ToString() == request);
-	}
-
-	static string Text(string name)
-	{
-		return GameObject.Find(name).GetComponent<Text>().text;
 	}
 
 	static void OpenLobby()

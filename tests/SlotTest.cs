@@ -11,7 +11,6 @@ public class SlotTest : EngineTest
 		+ "{'pot':3,'ratio':10,'awardType':'money'},{'pot':2,'ratio':50,'awardType':'jar'},{'pot':4,'ratio':20,'awardType':'jar'},{'pot':5,'ratio':2,'awardType':'free_turn'}]}";
 	const string Spin = "server extension {'command':20,'action':1,'gameState':2,'result':[1,2,3,4,5,6,7,1,2,3,4,5,6,7,1]}";
 
-	static GameManager Game { get { return Singleton<GameManager>.Instance; } }
 	static GamePlayMyNhanView View { get { return Object.FindObjectOfType<GamePlayMyNhanView>(); } }
 
 	/// <summary>
@@ -25,21 +24,6 @@ public class SlotTest : EngineTest
 		GamePlayBase<GamePlayMyNhanManager>._instance = null;
 		Load(ESceneName.MyNhan);
 		Do("server extension {'command':3,'currency':'IP','betting':" + betting + "}", "wait 1");
-	}
-
-	static string Text(string name)
-	{
-		return GameObject.Find(name).GetComponent<Text>().text;
-	}
-
-	static bool Shown(string name)
-	{
-		return GameObject.Find(name) != null;
-	}
-
-	static string Last()
-	{
-		return GameServer.Requests.Last().ToString();
 	}
 
 	static string[] Symbols(int from, int to)
