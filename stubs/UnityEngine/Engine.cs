@@ -150,8 +150,7 @@ namespace UnityEngine
 			foreach (Transform t in AllTransforms())
 			{
 				if (!t.gameObject.activeInHierarchy) continue;
-				string path = PathOf(t);
-				if (name.StartsWith("/") ? path == name : name.Contains("/") ? path.EndsWith("/" + name) : t.name == name) return t.gameObject;
+				if (!name.Contains("/") ? t.name == name : name.StartsWith("/") ? PathOf(t) == name : PathOf(t).EndsWith("/" + name)) return t.gameObject;
 			}
 			return null;
 		}
