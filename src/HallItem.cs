@@ -19,7 +19,8 @@ public class HallItem : MonoBehaviour
 	}
 
 	/// <summary>
-	/// A web game opens its page; another goes to the slot lobby or the table lobby of its game.
+	/// A web game opens its page; another asks the server to join its game, whose room join
+	/// (HallManager.OnJoinZoom) loads the slot lobby or the table lobby.
 	/// </summary>
 	public void OnJoinRoom()
 	{
@@ -32,6 +33,6 @@ public class HallItem : MonoBehaviour
 		gameManager.hallScenceSelect = roomInfo;
 		gameManager.isSolo = isSolo;
 		gameManager.ESCENE_LOBBY = Enum.IsDefined(typeof(ESlotGame), roomInfo.gameId) ? ESceneName.LobbySlot : ESceneName.Lobby;
-		gameManager.LoadLevel(gameManager.ESCENE_LOBBY);
+		NetworkEngine.SendExtentionRequest(new CommandRequest(2, roomInfo.gameId));
 	}
 }

@@ -6,7 +6,8 @@ using Sfs2X.Entities.Data;
 
 /// <summary>
 /// Handles the server's answers in the hall: the hall rooms and the mini-games, kept on
-/// GameManager and handed to HallMediator.
+/// GameManager and handed to HallMediator; and the server's room joins: a game's lobby room loads
+/// ESCENE_LOBBY, a mini-game's room keeps the hall.
 /// </summary>
 public class HallManager : ManagerSingleton<HallManager>, IRoom
 {
@@ -24,6 +25,11 @@ public class HallManager : ManagerSingleton<HallManager>, IRoom
 
 	public void OnJoinZoom(Room room)
 	{
+		if (Singleton<GameManager>.Instance.lstMiniGame.Exists(game => game.gameId.ToString() == room.GroupId))
+		{
+			return;
+		}
+		Singleton<GameManager>.Instance.LoadLevel(Singleton<GameManager>.Instance.ESCENE_LOBBY);
 	}
 
 	public void OnEventHandler(BaseEvent evt)

@@ -71,13 +71,27 @@ public class HallTest : EngineTest
 		Assert.Single(console.ToString().Split('\n'), line => line == "[quit]");
 
 		Engine.Click(Tile(8).gameObject);
+		Assert.Equal("CommandRequest {command: 2, action: 0, gameId: 8}", Last());
+		Assert.Equal("Hall", Engine.sceneName);
+		Do("server join {'name':'Sảnh Mỹ Nhân','groupId':'lobby'}");
 		Assert.Equal("LobbySlot", Engine.sceneName);
 		Assert.Equal(8, Game.hallScenceSelect.gameId);
-		Assert.Equal(ESceneName.LobbySlot, Game.ESCENE_LOBBY);
 		Load(ESceneName.Hall);
 		Engine.Click(Tile(1).gameObject);
+		Do("server join {'name':'Sảnh Tiến Lên','groupId':'lobby'}");
 		Assert.Equal("Lobby", Engine.sceneName);
 		Assert.Equal("TLMN", Game.hallScenceSelect.scene);
+	}
+
+	[Fact]
+	public void AMiniGameRoomKeepsTheHallAndLeavingALobbyLeavesItsRoom()
+	{
+		Load(ESceneName.Hall);
+		Do(Rooms, "server extension {'command':18,'games':[{'gameId':9},{'gameId':7}]}", "server join {'name':'VongQuay','groupId':'9'}");
+		Assert.Equal("Hall", Engine.sceneName);
+		Do("click hallItem(Clone)", "server join {'name':'Sảnh Tiến Lên','groupId':'lobby'}", "click btnExit");
+		Assert.Equal("LeaveRoomRequest Sảnh Tiến Lên", GameServer.Requests.Single(r => r.ToString().StartsWith("LeaveRoomRequest")).ToString());
+		Assert.Equal("Hall", Engine.sceneName);
 	}
 
 	[Fact]

@@ -16,10 +16,15 @@ public class LobbyTest : EngineTest
 		return GameServer.Requests.Any(r => r.ToString() == request);
 	}
 
-	static void OpenLobby()
+	/// <summary>
+	/// The hall's tile of a game, then the server's join to that game's lobby room.
+	/// </summary>
+	static void OpenLobby(string tile = "hallItem(Clone)")
 	{
-		Game.hallScenceSelect = new HallRoomModel { gameId = 1, scene = "TLMN" };
-		Load(ESceneName.Lobby);
+		Load(ESceneName.Hall);
+		Do("server extension {'command':1,'rooms':[{'gameId':1,'name':'Tiến Lên','scene':'TLMN'},{'gameId':8,'name':'Mỹ Nhân','scene':'MyNhan'}]}",
+			"click " + tile, "server join {'name':'Sảnh','groupId':'lobby'}");
+		Engine.RunFrame();
 	}
 
 	static void AddTable(int id, long betting)
@@ -36,8 +41,8 @@ public class LobbyTest : EngineTest
 	public void OpenTheTableLobby()
 	{
 		OpenLobby();
-		Assert.Equal(new[] { "CommandRequest {command: 4, action: 0, gameId: 1}", "CommandRequest {command: 3, action: 0, gameId: 1}" },
-			GameServer.Requests.Select(r => r.ToString()));
+		Assert.Equal(new[] { "CommandRequest {command: 2, action: 0, gameId: 1}", "CommandRequest {command: 4, action: 0, gameId: 1}", "CommandRequest {command: 3, action: 0, gameId: 1}" },
+			GameServer.Requests.TakeLast(3).Select(r => r.ToString()));
 		Game.userInfo.money = 777;
 		Gate.instance.sendNotification(notify.UPDATE_PLAYER);
 		AddTable(1, 1000);
@@ -84,11 +89,6 @@ public class LobbyTest : EngineTest
 		Assert.Equal("Bàn đã đầy", UIManager.Instance.txtMessage.text);
 		Do("server join {'name':'Bàn 5','groupId':'1'}");
 		Assert.Equal("TLMN", Engine.sceneName);
-
-		OpenLobby();
-		Do("click btnExit");
-		Assert.True(Sent("LeaveRoomRequest Bàn 5"));
-		Assert.Equal("Hall", Engine.sceneName);
 	}
 
 	class Running : ViewMediator
@@ -135,9 +135,9 @@ public class LobbyTest : EngineTest
 	[Fact]
 	public void OpenTheSlotLobbyAndJoinAStake()
 	{
-		Game.hallScenceSelect = new HallRoomModel { gameId = 8, scene = "MyNhan" };
 		string code = Game.lstEF;
-		Load(ESceneName.LobbySlot);
+		OpenLobby("slotItem(Clone)");
+		Assert.Equal("LobbySlot", Engine.sceneName);
 		Assert.Equal("CommandRequest {command: 3, action: 0, gameId: 8}", Last());
 		Assert.Equal(("player1", "1,000,000"), (Text("LobbySlot/txtName"), Text("LobbySlot/txtMoney")));
 		Do("server extension {'command':3,'result':[{'currency':'XU','bettingValues':[100,200]},{'currency':'IP','bettingValues':[1000,5000,10000,50000]}]}");
@@ -151,11 +151,10 @@ public class LobbyTest : EngineTest
 		Assert.Equal("Không đủ tiền", UIManager.Instance.txtMessage.text);
 		Assert.Equal(code, Game.lstEF);
 		Do("key Escape");
-		Assert.True(Sent("LeaveRoomRequest (no room)"));
+		Assert.True(Sent("LeaveRoomRequest Sảnh"));
 		Assert.Equal("Hall", Engine.sceneName);
 
-		Load(ESceneName.LobbySlot);
-		Do("server join {'name':'Mỹ Nhân 1000','groupId':'8'}");
+		Do("click slotItem(Clone)", "server join {'name':'Sảnh','groupId':'lobby'}", "server join {'name':'Mỹ Nhân 1000','groupId':'8'}");
 		Assert.Equal("MyNhan", Engine.sceneName);
 	}
 }

@@ -1,6 +1,5 @@
 using System.Linq;
 using Sfs2X;
-using Sfs2X.Entities;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -14,16 +13,15 @@ public class SlotTest : EngineTest
 	static GamePlayMyNhanView View { get { return Object.FindObjectOfType<GamePlayMyNhanView>(); } }
 
 	/// <summary>
-	/// The slot game as the slot lobby's room join opens it, after the server's full game update.
+	/// The slot game as the player reaches it: the hall's tile, the slot lobby's room, then the
+	/// server's full game update.
 	/// </summary>
 	static void OpenSlot(long betting = 1000)
 	{
-		Game.hallScenceSelect = new HallRoomModel { gameId = 8, scene = "MyNhan" };
-		Game.ESCENE_LOBBY = ESceneName.LobbySlot;
-		Game.room = new SFSRoom("Mỹ Nhân", "8");
 		GamePlayBase<GamePlayMyNhanManager>._instance = null;
-		Load(ESceneName.MyNhan);
-		Do("server extension {'command':3,'currency':'IP','betting':" + betting + "}", "wait 1");
+		Load(ESceneName.Hall);
+		Do("server extension {'command':1,'rooms':[{'gameId':8,'name':'Mỹ Nhân','scene':'MyNhan'}]}", "click slotItem(Clone)", "server join {'name':'Sảnh Mỹ Nhân','groupId':'lobby'}", "server join {'name':'Mỹ Nhân','groupId':'8'}",
+			"server extension {'command':3,'currency':'IP','betting':" + betting + "}", "wait 1");
 	}
 
 	static string[] Symbols(int from, int to)
