@@ -18,7 +18,7 @@ public static class Program
 		Singleton<GameManager>.Instance.LoadLevel((ESceneName)Enum.Parse(typeof(ESceneName), args.Length > 0 ? args[0] : "Hall"));
 		Engine.RunFrame();
 		string line;
-		while ((line = Console.ReadLine()) != null)
+		while (!Engine.quitted && (line = Console.ReadLine()) != null)
 		{
 			line = line.Trim();
 			if (line.Length > 0 && !line.StartsWith("#"))

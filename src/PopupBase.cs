@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// A window that UIManager opens by its uiName.
+/// A window. UIManager opens windows by their object's name; uiName is the name a window gives itself.
 /// </summary>
 public class PopupBase : MonoBehaviour
 {

@@ -48,17 +48,18 @@ public class DialogTest : EngineTest
 		Do("type inputAmount abc", "click ui_exchange/btnExchange", "type inputAmount", "click ui_exchange/btnExchange", "wait 0.1");
 		Assert.Equal(1000000, Game.userInfo.money);
 		Do("type inputAmount 10000", "click ui_exchange/btnExchange", "wait 0.1");
-		Assert.Equal((900000, 6000), (Game.userInfo.money, Game.userInfo.xu));
-		Assert.Equal(("900,000", "6,000"), (Text("ui_exchange/txtMoney"), Text("ui_exchange/txtXu")));
-		Assert.Equal("900,000", Text("userInfo/txtMoney"));
+		Assert.Contains("[web] POST api/exchange/ip-to-xu {username: player1, amount: 10000}\n", console.ToString());
+		Assert.Equal((990000, 6000), (Game.userInfo.money, Game.userInfo.xu));
+		Assert.Equal(("990,000", "6,000"), (Text("ui_exchange/txtMoney"), Text("ui_exchange/txtXu")));
+		Assert.Equal("990,000", Text("userInfo/txtMoney"));
 
-		string web = Path.Combine(Path.GetTempPath(), "refusing-web");
+		string web = Path.Combine(Path.GetTempPath(), "refusing", "web");
 		Directory.CreateDirectory(Path.Combine(web, "api", "exchange"));
 		File.WriteAllText(Path.Combine(web, "api", "exchange", "ip-to-xu"), "{\"status\":\"0\",\"message\":\"Không đủ IP\"}");
 		ServerWeb.host = new System.Uri(web).AbsoluteUri + "/";
 		Do("click ui_exchange/btnExchange", "wait 0.1");
 		Assert.Equal("Không đủ IP", UIManager.Instance.txtMessage.text);
-		Assert.Equal(900000, Game.userInfo.money);
+		Assert.Equal(990000, Game.userInfo.money);
 	}
 
 	[Fact]

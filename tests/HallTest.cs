@@ -16,7 +16,7 @@ public class HallTest : EngineTest
 
 	static HallItem Tile(int gameId)
 	{
-		return Object.FindObjectOfType<HallView>().GetComponentsInChildren<HallItem>(true).First(t => t.roomInfo.gameId == gameId);
+		return Object.FindObjectOfType<HallView>().gameObject.GetComponentsInChildren<HallItem>(true).First(t => t.roomInfo.gameId == gameId);
 	}
 
 	[Fact]

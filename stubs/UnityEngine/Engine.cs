@@ -32,6 +32,8 @@ namespace UnityEngine
 		static int building;
 
 		public static string sceneName { get; private set; }
+		/// <summary>Set by Application.Quit: the host stops, as the player closes.</summary>
+		public static bool quitted { get; internal set; }
 
 		public static void RegisterScene(string name, Action builder) { scenes[name] = builder; }
 
@@ -94,7 +96,7 @@ namespace UnityEngine
 			return true;
 		}
 
-		/// <summary>Destroys every object, kept ones too, and starts the clock, the keys and the prefs again.</summary>
+		/// <summary>Destroys every object, kept ones too, and starts the clock, the keys, the prefs and the quit again.</summary>
 		public static void Reset()
 		{
 			while (roots.Count > 0) foreach (Transform root in roots.ToArray()) Destroy(root.gameObject);
@@ -104,6 +106,7 @@ namespace UnityEngine
 			keysDown.Clear();
 			frameCount = 0;
 			sceneName = null;
+			quitted = false;
 			PlayerPrefs.DeleteAll();
 		}
 

@@ -62,8 +62,6 @@ namespace UnityEngine
 		public Transform transform { get { return owner.transform; } }
 		public override string name { get { return owner.name; } set { owner.name = value; } }
 		public T GetComponent<T>() { return owner.GetComponent<T>(); }
-		public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return owner.GetComponentsInChildren<T>(includeInactive); }
 	}
 
 	public class Behaviour : Component
@@ -83,7 +81,6 @@ namespace UnityEngine
 		internal readonly List<Component> components = new List<Component>();
 		internal bool isActive = true, keep;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;

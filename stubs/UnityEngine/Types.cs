@@ -70,7 +70,7 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	public enum KeyCode { None, Escape }
+	public enum KeyCode { Escape }
 
 	public static class Input
 	{
@@ -104,7 +104,7 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static void OpenURL(string url) { System.Console.WriteLine("[open url] " + url); }
-		public static void Quit() { System.Console.WriteLine("[quit]"); }
+		public static void Quit() { System.Console.WriteLine("[quit]"); Engine.quitted = true; }
 	}
 
 	public static class Debug
@@ -116,16 +116,22 @@ namespace UnityEngine
 
 	public class WWWForm
 	{
-		public void AddField(string fieldName, string value) { }
+		internal readonly List<string> fields = new List<string>();
+		public void AddField(string fieldName, string value) { fields.Add(fieldName + ": " + value); }
 	}
 
-	/// <summary>Web request stand-in: reads file: URLs (the web stand-in is a folder); any other URL fails.</summary>
+	/// <summary>Web request stand-in: reads file: URLs (the web stand-in is a folder); any other URL fails. A post prints its path under the web folder and its fields.</summary>
 	public class WWW
 	{
 		public WWW(string url) : this(url, null) { }
 		public WWW(string url, WWWForm form)
 		{
 			this.url = url;
+			if (form != null)
+			{
+				int web = url.LastIndexOf("/web/");
+				System.Console.WriteLine("[web] POST " + (web < 0 ? url : url.Substring(web + 5)) + " {" + string.Join(", ", form.fields) + "}");
+			}
 			try
 			{
 				if (!url.StartsWith("file:")) throw new IOException("Cannot connect to destination host");
