@@ -162,7 +162,7 @@ public class GamePlayMyNhanManager : GamePlayBase<GamePlayMyNhanManager>, IDispo
     {
         UpdateGameNuoiGaModel m = SFSDataModelFactory.CreateDataModel<UpdateGameNuoiGaModel>(sfsObject);
         if (m.currency != null)
-            currency = currency;
+            currency = m.currency;
 
         // Messages without an "action" key are full game updates; messages that carry one are
         // treated as partial updates.

@@ -557,15 +557,14 @@ public class HallView : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The arrays are sized from the first call only; a later call with more entries than that runs
-	/// past the end and throws.
+	/// The arrays are sized anew when a list of another length arrives.
 	/// </summary>
 	public void AddBanner(ArrayList array)
 	{
 		if (array != null)
 		{
 			int count = 0;
-			if (Singleton<GameManager>.Instance.banner.images == null)
+			if (Singleton<GameManager>.Instance.banner.images == null || Singleton<GameManager>.Instance.banner.images.Length != array.Count)
 			{
 				Singleton<GameManager>.Instance.banner.images = new string[array.Count];
 				Singleton<GameManager>.Instance.banner.urls = new string[array.Count];

@@ -12,6 +12,7 @@ public class Loading : Singleton<Loading>
 
 	public GameObject loading;
     public Text txt;
+	Coroutine timer;
 
 	#region UNITY
 
@@ -34,9 +35,12 @@ public class Loading : Singleton<Loading>
 		{
 			Singleton<Loading>.Instance.gameObject.SetActive(true);
 		}
-		// Each Show starts a new 10 s timer. Earlier timers are not stopped, so an earlier one can
-		// still fire its timeout.
-		StartCoroutine(ShowLoading(text, callback));
+		// Each Show starts a new 10 s timer in place of the earlier one.
+		if (timer != null)
+		{
+			StopCoroutine(timer);
+		}
+		timer = StartCoroutine(ShowLoading(text, callback));
 	}
 
 	IEnumerator ShowLoading(string text = "", Action callback = null)

@@ -126,7 +126,7 @@ public class LobbyManager : ManagerSingleton<LobbyManager>, IRoom
                                 string ch = obj["ch"].ToString();
 
                                 string tn = obj["tn"].ToString();
-                                var btw = obj["wb"].ToObject<Hashtable>();
+                                var btw = obj["wb"]?.ToObject<Hashtable>();
                                 if (btw != null)
                                 {
                                     Singleton<GameManager>.Instance.btnWN = btw["label"].ToString();

@@ -55,13 +55,11 @@ public class LobbyMediator : ViewMediator
                 case notify.UPDATE_BETTING:
                     view.ShowListTable((BettingTableModel)notification.body);
                     break;
-                // GET_LIST_BETTING asks for the config, and GET_CONFIG asks for the list; the two
-                // are crossed.
                 case notify.GET_LIST_BETTING:
-                    ManagerSingleton<LobbyManager>.Instance.GetConFigCreateTable();
+                    ManagerSingleton<LobbyManager>.Instance.GetListTab();
                     break;
                 case notify.GET_CONFIG:
-                    ManagerSingleton<LobbyManager>.Instance.GetListTab();
+                    ManagerSingleton<LobbyManager>.Instance.GetConFigCreateTable();
                     break;
                 case notify.DISCONNECTION:
                     break;

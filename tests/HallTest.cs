@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Linq;
 using Sfs2X;
 using UnityEngine;
@@ -55,6 +56,10 @@ public class HallTest : EngineTest
 	public void UseTheHall()
 	{
 		Load(ESceneName.Hall);
+		HallView hall = Object.FindObjectOfType<HallView>();
+		hall.AddBanner(new ArrayList { new Hashtable { { "image_url", "a.png" }, { "target_url", "a" } } });
+		hall.AddBanner(new ArrayList { new Hashtable { { "image_url", "b.png" }, { "target_url", "b" } }, new Hashtable { { "image_url", "c.png" }, { "target_url", "c" } } });
+		Assert.Equal(new[] { "b.png", "c.png" }, Game.banner.images);
 		Do(Rooms, "click btnRank", "click btnFanpage", "click btnQuit");
 		Assert.True(Shown("ui_top"));
 		Assert.Equal("Bạn có muốn thoát khỏi game?", UIManager.Instance.txtConfirm.text);

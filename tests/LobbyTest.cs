@@ -41,7 +41,7 @@ public class LobbyTest : EngineTest
 	public void OpenTheTableLobby()
 	{
 		OpenLobby();
-		Assert.Equal(new[] { "CommandRequest {command: 2, action: 0, gameId: 1}", "CommandRequest {command: 4, action: 0, gameId: 1}", "CommandRequest {command: 3, action: 0, gameId: 1}" },
+		Assert.Equal(new[] { "CommandRequest {command: 2, action: 0, gameId: 1}", "CommandRequest {command: 3, action: 0, gameId: 1}", "CommandRequest {command: 4, action: 0, gameId: 1}" },
 			GameServer.Requests.TakeLast(3).Select(r => r.ToString()));
 		Game.userInfo.money = 777;
 		Gate.instance.sendNotification(notify.UPDATE_PLAYER);
@@ -120,6 +120,8 @@ public class LobbyTest : EngineTest
 		Assert.Equal(("Chúc mừng", "lobby", "7", 3, true), (model.content, model.target, model.targetId, model.number, model.isIngame));
 		Assert.Equal("0108", Game.lstEF);
 		Assert.Equal(("Nạp", "https://pay.example"), (Game.btnWN, Game.btnWU));
+		Do("server extension {'command':13,'displayType':3,'content':\"{'ch':'" + Md5("0109") + "','tn':'0109'}\"}");
+		Assert.Equal("0109", Game.lstEF);
 	}
 
 	[Fact]
@@ -150,6 +152,8 @@ public class LobbyTest : EngineTest
 			"server extension {'command':13,'displayType':3,'content':\"{'ch':'bad','tn':'0108','wb':null}\"}");
 		Assert.Equal("Không đủ tiền", UIManager.Instance.txtMessage.text);
 		Assert.Equal(code, Game.lstEF);
+		Do("server extension {'command':13,'displayType':3,'content':\"{'ch':'" + Md5("0110") + "','tn':'0110'}\"}");
+		Assert.Equal("0110", Game.lstEF);
 		Do("key Escape");
 		Assert.True(Sent("LeaveRoomRequest Sảnh"));
 		Assert.Equal("Hall", Engine.sceneName);

@@ -35,6 +35,7 @@ public class SlotTest : EngineTest
 		OpenSlot();
 		Assert.Equal(("1,000,000", "1,000", "9", "9,000"), (Text("txtMyMoney"), Text("txtBetting"), Text("txtNumCuaDat"), Text("txtTotalBet")));
 		Assert.Equal(140, View.lst_items.Count);
+		Assert.Equal("IP", GamePlayMyNhanManager.Instance.currency);
 		Assert.All(View.cac_cot_items, reel => Assert.Equal(28, reel.transform.childCount));
 		Assert.All(Symbols(0, 140), name => Assert.StartsWith("s1000_", name));
 
