@@ -551,7 +551,7 @@ public class GamePlayMyNhanView : MonoBehaviour
         {
             for (int i = 0; i < numItems; i++)
             {
-                GameObject obj = Instantiate(itemPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+                GameObject obj = Instantiate(itemPrefab, Vector3.zero, Quaternion.identity);
                 Image item_sprite = obj.GetComponentInChildren<Image>();
                 int randomValue = UnityEngine.Random.Range(0, numItemsType);
                 item_sprite.sprite = currentSprt[randomValue];

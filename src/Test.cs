@@ -44,7 +44,7 @@ public class Test : MonoBehaviour {
 		for (int i = 0; i < 13; i++) {
 		
 			yield return new WaitForSeconds (0.1f);	
-			GameObject card = (GameObject)Instantiate (cardPrefab, Vector3.zero, Quaternion.identity);
+			GameObject card = Instantiate (cardPrefab, Vector3.zero, Quaternion.identity);
 			              	
 			card.transform.parent = arrPlayer [player].transform;
 			// The world position is set from the centre port's local position.

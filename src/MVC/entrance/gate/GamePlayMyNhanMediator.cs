@@ -63,8 +63,7 @@ namespace MVC.entrance.gate
                         theView.HandUpdateChicken((Hashtable)notification.body);
                         break;
                     case NotifyConst.UPDATE_GAME_VALUE:
-                        UpdateGameNuoiGaModel m = (UpdateGameNuoiGaModel)notification.body;
-                        theView.HandViewUpdateGame(m);
+                        theView.HandViewUpdateGame((UpdateGameNuoiGaModel)notification.body);
                         break;
                     case MyNhanConst.UPDATE_VALUE_AWARD:
                         theView.ShowAwardInfo((ItemsInforMyNhanModel[])notification.body);
