@@ -197,9 +197,9 @@ public class HallView : MonoBehaviour
 		   
             // The launcher is found by name so only one is created even when the lobby is rebuilt;
             // the created copy and the found one are both named "BtnChonGame".
-            GameObject objBtChinGame = GameObject.Find("BtnChonGame");
+            GameObject objBtChonGame = GameObject.Find("BtnChonGame");
             GameObject go = null;
-            if (objBtChinGame == null)
+            if (objBtChonGame == null)
             {
                 go = Instantiate(btnChonMiniGame);
                 go.name = "BtnChonGame";
@@ -214,7 +214,7 @@ public class HallView : MonoBehaviour
                 }
                 else
                 {
-                    btnMini = objBtChinGame.transform.FindChild("Button").gameObject;
+                    btnMini = objBtChonGame.transform.FindChild("Button").gameObject;
                 }
             }
             // ammg true means mini-games are disabled, so the launcher button is hidden.

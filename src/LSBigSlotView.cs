@@ -11,7 +11,7 @@ public class LSBigSlotView : LSSlotView
     {
         get
         {
-            return "ui_history_big_slot";
+            return ViewName.HISTORY_SLOT_LS;
         }
     }
 
