@@ -3,12 +3,12 @@ using System.Collections;
 public class RequestUpdateRewardModel : ActionBase
 {
     /// <summary>
-    /// Command 20 and action 9 select the award table request on the server.
+    /// The turn command with the award action selects the award table request on the server.
     /// </summary>
     public RequestUpdateRewardModel() : base()
     {
-        command = 20;
-        action = 9;
+        command = (byte)ServerCommand.SMGH_ACTION_TURN_SLOT;
+        action = (byte)E_SLOT_ACTION.UPDATE_AWARD;
     }
 }
 
